@@ -14,6 +14,7 @@ foreach ( var (name, x) in new[] { ("ahead", 0), ("right", 10) } )
     picture.AddComponent<Printer>();
 }
 camera.SendMessage( "Start" );
+Time.deltaTime = 1 / 60f;
 
 while ( Console.ReadLine() is string line )
 {

@@ -22,7 +22,7 @@ public struct Quaternion
 {
     internal N.Quaternion q;
 
-    public static Quaternion Euler( Vector3 e ) => new Quaternion { q = N.Quaternion.CreateFromYawPitchRoll( e.y * MathF.PI / 180, e.x * MathF.PI / 180, e.z * MathF.PI / 180 ) };
+    public static Quaternion Euler( Vector3 e ) => new Quaternion { q = N.Quaternion.CreateFromYawPitchRoll( e.y / Mathf.Rad2Deg, e.x / Mathf.Rad2Deg, e.z / Mathf.Rad2Deg ) };
     public static Quaternion operator *( Quaternion a, Quaternion b ) => new Quaternion { q = a.q * b.q };
 
     public Vector3 eulerAngles
@@ -34,7 +34,17 @@ public struct Quaternion
         }
     }
 
-    static float Degrees( float radians ) => ( radians * 180 / MathF.PI + 360 ) % 360;
+    static float Degrees( float radians ) => ( radians * Mathf.Rad2Deg + 360 ) % 360;
+}
+
+public static class Mathf
+{
+    public const float Rad2Deg = 180 / MathF.PI;
+}
+
+public static class Time
+{
+    public static float deltaTime;
 }
 
 public class GameObject
@@ -91,7 +101,7 @@ public class Camera : Component
 
     public Ray ScreenPointToRay( Vector3 point )
     {
-        float depth = pixelHeight / 2f / MathF.Tan( MathF.PI / 6 );  // a field of view of 60°
+        float depth = pixelHeight / 2f / MathF.Tan( MathF.PI / 6 );
         var direction = new N.Vector3( point.x - pixelWidth / 2f, point.y - pixelHeight / 2f, depth );
         return new Ray { origin = transform.position, direction = N.Vector3.Normalize( N.Vector3.Transform( direction, transform.localRotation.q ) ) };
     }
@@ -109,7 +119,7 @@ public struct RaycastHit
 
 public class SphereCollider : Component
 {
-    public float radius = 0.5f;
+    public float radius = .5f;
 
     void Awake() => Physics.colliders.Add( this );
 }
@@ -127,8 +137,7 @@ public static class Physics
             N.Vector3 toCentre = (N.Vector3)collider.transform.position - ray.origin;
             float along = N.Vector3.Dot( toCentre, ray.direction );
             float half = MathF.Sqrt( collider.radius * collider.radius - toCentre.LengthSquared() + along * along );
-            // NaN on a miss, which no comparison passes
-            float distance = along >= half ? along - half : along + half;
+            float distance = along - half;
             if ( distance >= 0 && distance < nearest )
             {
                 nearest = distance;

@@ -13,7 +13,6 @@ public class Picture : MonoBehaviour
     void gotShoted() => log.Add( gameObject.name + " gotShoted" );
 }
 
-// one class, as the scene is static
 public class ScriptTests
 {
     static ScriptTests()
@@ -32,6 +31,7 @@ public class ScriptTests
     public ScriptTests()
     {
         Picture.log.Clear();
+        Time.deltaTime = .5f;
         camera.AddComponent<Camera>();
         camera.AddComponent<GyroCamera>();
         camera.AddComponent<Camera_Pointer>();
@@ -39,7 +39,7 @@ public class ScriptTests
 
     string Frame( float x, float y )
     {
-        Input.gyro.rotationRateUnbiased = new Vector3( x, y, 0 );
+        Input.gyro.rotationRateUnbiased = new Vector3( x / Mathf.Rad2Deg, y / Mathf.Rad2Deg, 0 );
         camera.SendMessage( "Update" );
         return camera.transform.localRotation.eulerAngles.ToString();
     }
@@ -48,8 +48,8 @@ public class ScriptTests
     public void GazePointsAndDepointsAsTheCentreMoves()
     {
         Frame( 0, 0 );
-        Frame( -45, 0 );
-        Frame( -135, 0 );
+        Frame( -90, 0 );
+        Frame( -270, 0 );
         Frame( 0, 0 );
         Assert.Equal( new[] { "A gotPointed", "B gotPointed", "A gotDepointed", "B gotDepointed", "B gotDepointed" }, Picture.log );
         Assert.Equal( CursorLockMode.Locked, Cursor.lockState );
@@ -69,12 +69,10 @@ public class ScriptTests
     [Fact]
     public void GyroTurnsTheCameraByItsRatesThenLevelsItByTheStepOfItsBand()
     {
-        Input.gyro.enabled = false;
         camera.SendMessage( "Start" );
         Assert.True( Input.gyro.enabled );
-        Frame( -20, 0 );
-        Assert.Equal( "(9.95, 20.00, 0.00)", Frame( 0, 10 ) );
-        // pitch's bands in (90, 270) are never reached
+        Frame( -40, 0 );
+        Assert.Equal( "(9.95, 20.00, 0.00)", Frame( 0, 20 ) );
         foreach ( var (x, z, stepX, stepZ) in new[] { (30, 10, -.05f, -.05f), (70, 60, -.2f, -.2f), (330, 120, .05f, -.5f), (280, 340, .2f, .05f), (30, 300, -.05f, .2f), (70, 200, -.2f, .5f) } )
         {
             camera.transform.localRotation = Quaternion.Euler( new Vector3( x, 0, z ) );

@@ -17,8 +17,8 @@ namespace HoloIndGazePointer
 
         private void GyroModifyCamera()
         {
-            transform.Rotate( Input.gyro.rotationRateUnbiased.y, 0, 0 );
-            transform.Rotate( 0, -Input.gyro.rotationRateUnbiased.x, 0 );
+            transform.Rotate( Input.gyro.rotationRateUnbiased.y * Mathf.Rad2Deg * Time.deltaTime, 0, 0 );
+            transform.Rotate( 0, -Input.gyro.rotationRateUnbiased.x * Mathf.Rad2Deg * Time.deltaTime, 0 );
         }
 
         private void AdjustBaseline()
