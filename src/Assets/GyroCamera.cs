@@ -23,7 +23,7 @@ namespace HoloIndGazePointer
 
         private void AdjustBaseline()
         {
-            // correct the baseline in case the utest drifts with time
+            // correct the baseline in case the gyro drifts with time
             Vector3 rotation = transform.localRotation.eulerAngles;
             // when phone is base line, there is change of angle on x-axis
             if (rotation.x > 0 && rotation.x < 60)
